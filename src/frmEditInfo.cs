@@ -6,10 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using HtmlAgilityPack;
-using MIDb;
-using MIDn;
-using MIMf;
-using MIDNSpace;
 #endregion
 
 namespace MovieInfoDownloader {

@@ -14,27 +14,6 @@ using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 
 namespace BradaVik.IMDB
 {
-    public enum IMDBDownloaderStatus
-    {
-        Idle,
-        Search,
-        GetThumbImage,
-        GetMovieMainInfo,
-        GetMovieAwards,
-        GetMovieFullCredits,
-        GetMovieReleaseInfo,
-        GetMovieCompanyCredits,
-        GetMovieKeywords,
-        GetMovieParentalGuide
-    }
-
-    public enum IMDBDownloaderProxy
-    {
-        NoProxy,
-        IEProxy,
-        Custom
-    }
-
     public class IMDBInfoProvider
     {
         public const string TAG_IMDB_URL = "URL";
