@@ -412,9 +412,9 @@ namespace MovieInfoDownloader
             {
                 if ((dpart > 1000) && (ipart < 1000))
                 {
-                    mpart = dpart;
+                    Int32 ypart = dpart;
                     dpart = ipart;
-                    ipart = mpart;
+                    ipart = ypart;
                     ms = s3;
                     s3 = s1;
                     s1 = ms;
