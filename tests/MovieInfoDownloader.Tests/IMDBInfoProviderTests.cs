@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Xml;
 using BradaVik.IMDB;
@@ -91,6 +93,35 @@ namespace MovieInfoDownloader.Tests
             Assert.True(done.WaitOne(30000));
             Assert.NotNull(image);
             Assert.True(image.Width > 0);
+        }
+
+        [Fact]
+        public void CancelStopsARunningSearchAndRetrieval()
+        {
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0); // takes the requests and never answers
+            silent.Start();
+            IMDBInfoProvider imdb = new IMDBInfoProvider(IMDBDownloaderProxy.Custom, "127.0.0.1", ((IPEndPoint)silent.LocalEndpoint).Port);
+            AutoResetEvent done = new AutoResetEvent(false);
+            bool cancelled = false;
+            imdb.IMDBSearch("matrix", delegate (List<IMDBSearchResult> results, string query, bool error, bool cancel)
+            {
+                cancelled = cancel; done.Set();
+            });
+            Assert.True(imdb.IsBusyWithSearch);
+            imdb.CancelIMDBSearch();
+            Assert.True(done.WaitOne(30000));
+            Assert.True(cancelled);
+
+            cancelled = false;
+            imdb.GetIMDBInfo("http://www.imdb.com/title/tt0133093/", delegate (XmlDocument info, string url, bool error, bool cancel)
+            {
+                cancelled = cancel; done.Set();
+            });
+            Assert.True(imdb.IsBusyWithGetInfo);
+            imdb.CancelGetIMDBInfo();
+            Assert.True(done.WaitOne(30000));
+            Assert.True(cancelled);
+            silent.Stop();
         }
     }
 }
