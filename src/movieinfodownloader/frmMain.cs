@@ -976,9 +976,13 @@ namespace MovieInfoDownloader
                     curNode.RemoveChild(curNode.ChildNodes[myIndex]);
                     //
                     TreeNode tnc = clickedTreeNode.Parent;
-                    nj = clickedTreeNode.Index;
+                    TreeNodeCollection tncOwner = (tnc.Parent == null) ? trvInfo.Nodes : tnc.Parent.Nodes;
+                    nj = tnc.Index;
                     trvInfo.BeginUpdate();
-                    tnc.Nodes.RemoveAt(nj);
+                    tncOwner.RemoveAt(nj);
+                    tnc = App.XMLNodeToTreeNode(curNode, ((InfoTreeNodeTag)tnc.Tag).IndexPathOfXML, trvInfo.Font, trvInfo.ForeColor);
+                    tncOwner.Insert(nj, tnc);
+                    tnc.ExpandAll();
                     trvInfo.SelectedNode = tnc;
                     tnc.EnsureVisible();
                     trvInfo.EndUpdate();

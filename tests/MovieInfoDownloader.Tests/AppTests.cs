@@ -1,4 +1,7 @@
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 namespace MovieInfoDownloader.Tests
@@ -101,6 +104,121 @@ namespace MovieInfoDownloader.Tests
             Assert.True(App.GetWeightOfNode("Title", "Media") < App.GetWeightOfNode("Awards", "Media"));
             Assert.Equal(0, App.GetWeightOfNode("Award", "Awards"));
             Assert.Equal(1000 + 'a' + 'b', App.GetWeightOfNode("AB", "Media"));
+        }
+
+        [Fact]
+        public void ParseDateString()
+        {
+            Assert.Equal("15 May 2014", App.ParseDateString("15 May 2014"));
+            Assert.Equal("15 May 2014", App.ParseDateString("2014-05-15"));
+            Assert.Equal("15 May 2014", App.ParseDateString("2014.05.15"));
+            Assert.Equal("May 2014", App.ParseDateString("2014 May"));
+            Assert.Equal("2014", App.ParseDateString("2014"));
+            Assert.Equal("", App.ParseDateString("31 February 2014"));
+            Assert.Equal("", App.ParseDateString("15 Maybe 2014"));
+            Assert.Equal("", App.ParseDateString("1 2 3 4"));
+        }
+
+        private static XmlNode Info(string name)
+        {
+            return App.infoXML.DocumentElement.SelectSingleNode(name);
+        }
+
+        private static string[] NamesWithIssues()
+        {
+            return App.GetInfoXMLNodesWithIssues().Select(i => App.infoXML.DocumentElement.ChildNodes[i].Name).ToArray();
+        }
+
+        [Fact]
+        public void CheckInfoXMLCountsValidUnknownAndDuplicateCategories()
+        {
+            EditorTests.LoadInfo();
+            int count = App.infoXML.DocumentElement.ChildNodes.Count;
+            CheckInfoXMLDetail detail = App.CheckInfoXML();
+            Assert.True(detail.IsRootNodeValid);
+            Assert.Equal(count, detail.CountOfValidNodes);
+            Assert.Equal(0, detail.CountOfInvalidNodes + detail.CountOfDuplicateValidNodes);
+
+            App.infoXML.DocumentElement.AppendChild(App.infoXML.CreateElement("Trivia"));
+            App.infoXML.DocumentElement.AppendChild(Info("Title").CloneNode(true));
+            detail = App.CheckInfoXML();
+            Assert.Equal(count + 1, detail.CountOfValidNodes);
+            Assert.Equal(1, detail.CountOfInvalidNodes);
+            Assert.Equal(1, detail.CountOfDuplicateValidNodes);
+
+            App.infoXML.LoadXml("<Movie><Title>x</Title></Movie>");
+            Assert.False(App.CheckInfoXML().IsRootNodeValid);
+        }
+
+        [Fact]
+        public void GetInfoXMLNodesWithIssuesFindsTheCategoriesThatBreakARule()
+        {
+            EditorTests.LoadInfo();
+            Assert.Empty(App.GetInfoXMLNodesWithIssues());
+
+            Info("ContentRating").InnerText = "TV-14";
+            Info("Year").InnerText = "99";
+            Info("Durations").RemoveAll();
+            Info("ReleaseDates").FirstChild.Attributes.RemoveAll();
+            Info("PlotKeywords").RemoveChild(Info("PlotKeywords").FirstChild);
+            Info("PlotKeywords").RemoveChild(Info("PlotKeywords").FirstChild);
+            Info("Awards").FirstChild.Attributes.RemoveNamedItem("Event");
+            Info("Cast").FirstChild.InnerText = " ";
+            XmlElement fullTitle = App.infoXML.CreateElement("FullTitle");
+            fullTitle.InnerText = "The Matrix (1999)";
+            App.infoXML.DocumentElement.AppendChild(fullTitle);
+            Assert.Equal(new[] { "Year", "ContentRating", "Durations", "ReleaseDates", "Awards", "Cast", "PlotKeywords", "FullTitle" }, NamesWithIssues());
+
+            EditorTests.LoadInfo();
+            Info("MediaType").Attributes["ID"].Value = "TVSeries";
+            Info("Durations").RemoveAll();
+            Info("Colors").RemoveAll();
+            Assert.Equal(new[] { "Colors" }, NamesWithIssues());
+        }
+
+        [Fact]
+        public void SortInfoXMLPutsTheCategoriesInTheirOrder()
+        {
+            EditorTests.LoadInfo();
+            string[] sorted = App.infoXML.DocumentElement.ChildNodes.Cast<XmlNode>().Select(n => n.Name).ToArray();
+            foreach (XmlNode node in App.infoXML.DocumentElement.ChildNodes.Cast<XmlNode>().ToList())
+            {
+                App.infoXML.DocumentElement.PrependChild(node);
+            }
+            App.infoXML.DocumentElement.PrependChild(App.infoXML.CreateElement("Trivia"));
+            App.infoXML.DocumentElement.AppendChild(App.CreateInfoXMLNode("URL", "Media"));
+            App.SortInfoXML();
+            Assert.Equal(new[] { "URL" }.Concat(sorted).Concat(new[] { "Trivia" }), App.infoXML.DocumentElement.ChildNodes.Cast<XmlNode>().Select(n => n.Name));
+        }
+
+        [Fact]
+        public void CreateInfoXMLNodeMakesTheEmptyCategoryOrItem()
+        {
+            EditorTests.LoadInfo();
+            Assert.Equal("<URL>http://www.imdb.com/title/tt</URL>", App.CreateInfoXMLNode("URL", "Media").OuterXml);
+            Assert.Equal("<MediaType ID=\"Movie\"></MediaType>", App.CreateInfoXMLNode("MediaType", "Media").OuterXml);
+            Assert.Equal("<Award Outcome=\"\" Name=\"\" Year=\"\" Event=\"\"></Award>", App.CreateInfoXMLNode("Award", "Awards").OuterXml);
+            Assert.Equal("<Awards />", App.CreateInfoXMLNode("Awards", "Media").OuterXml);
+            Assert.Null(App.CreateInfoXMLNode("Award", "Media"));
+        }
+
+        [Fact]
+        public void XMLNodeToTreeNodeKeepsThePathOfEachXMLNode()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.PreserveWhitespace = true;
+            doc.LoadXml("<Cast>\n  <Actor Character=\"Neo\" Note=\"\">Keanu Reeves</Actor>\n  <Actor>Hugo Weaving</Actor></Cast>");
+            TreeNode cast = App.XMLNodeToTreeNode(doc.DocumentElement, new[] { 0, 5 }, SystemFonts.DefaultFont, SystemColors.WindowText);
+            InfoTreeNodeTag tag = (InfoTreeNodeTag)cast.Tag;
+            Assert.Equal(InfoTreeNodeType.Element, tag.NodeType);
+            Assert.Equal(new[] { 0, 5 }, tag.IndexPathOfXML);
+            Assert.Equal(2, cast.Nodes.Count);
+            Assert.Equal(new[] { 0, 5, 3 }, ((InfoTreeNodeTag)cast.Nodes[1].Tag).IndexPathOfXML);
+            TreeNode actor = cast.Nodes[0];
+            Assert.Equal(new[] { "Keanu Reeves", "Character: Neo" }, actor.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(InfoTreeNodeType.Attribute, ((InfoTreeNodeTag)actor.Nodes[1].Tag).NodeType);
+            Assert.Equal("Neo", ((InfoTreeNodeTag)actor.Nodes[1].Tag).Value);
+            Assert.Equal(new[] { 0, 5, 1, 0 }, ((InfoTreeNodeTag)actor.Nodes[0].Tag).IndexPathOfXML);
         }
     }
 }

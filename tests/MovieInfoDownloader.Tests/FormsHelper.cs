@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,6 +21,45 @@ namespace MovieInfoDownloader.Tests
         public static object Call(object obj, string name, params object[] args)
         {
             return obj.GetType().GetMethod(name, ALL).Invoke(obj, args);
+        }
+
+        // Acts on the next modal dialog (a form or a message box) once it is open, from inside its message loop.
+        public static void WhenDialogOpens(Action<Form> act)
+        {
+            List<Form> open = new List<Form>();
+            foreach (Form form in Application.OpenForms)
+            {
+                open.Add(form);
+            }
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!open.Contains(form) && form.Modal && form.Visible)
+                    {
+                        timer.Dispose();
+                        act(form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        // Clicks the button of a dialog that has the given text ("OK", "Cancel", "Yes", "No").
+        public static void Click(Control parent, string text)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is Button && control.Text.Replace("&", "") == text)
+                {
+                    ((Button)control).PerformClick();
+                    return;
+                }
+                Click(control, text);
+            }
         }
     }
 }
