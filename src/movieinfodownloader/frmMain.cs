@@ -1222,7 +1222,12 @@ namespace MovieInfoDownloader
                 try
                 {
                     tmpFName = Path.Combine(Application.StartupPath, tmpFName + "." + cmbDefaultSaveFormat.Text);
-                    App.SaveInformationToDisk(tmpFName, cmbDefaultSaveFormat.Text);
+                    string saveError = App.SaveInformationToDisk(tmpFName, cmbDefaultSaveFormat.Text);
+                    if (saveError.Length > 0)
+                    {
+                        MessageBox.Show(this, saveError, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        tmpFName = "";
+                    }
                 }
                 catch
                 {

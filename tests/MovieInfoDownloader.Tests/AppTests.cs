@@ -16,6 +16,8 @@ namespace MovieInfoDownloader.Tests
                 Assert.Equal("Movie Information Downloader", form.Text);
                 Assert.False(FormsHelper.Field<Button>(form, "btnSearch").Enabled);
                 Assert.False(FormsHelper.Field<Button>(form, "btnSave").Enabled);
+                Assert.False(FormsHelper.Field<Panel>(form, "pnlSaveDrag").Enabled);
+                Assert.False(FormsHelper.Field<ToolStripMenuItem>(form, "mnuFileSaveAs").Enabled);
             }
         }
 
