@@ -74,6 +74,30 @@ namespace MovieInfoDownloader.Tests
         }
 
         [Fact]
+        public void NextAndPreviousWalkEveryCategoryAndLeaveItAsItWas()
+        {
+            LoadInfo();
+            int count = App.infoXML.DocumentElement.ChildNodes.Count;
+            List<XmlNode> nodes = App.infoXML.DocumentElement.ChildNodes.Cast<XmlNode>().ToList();
+            using (frmEditInfo editor = new frmEditInfo(nodes, Enumerable.Range(0, count).ToArray(), "Media", "Edit Categories", true))
+            {
+                editor.Show();
+                TreeView categories = FormsHelper.Field<TreeView>(editor, "trvCategories");
+                Label status = FormsHelper.Field<Label>(editor, "lblNavStatus");
+                for (int i = 1; i < count; i++)
+                {
+                    FormsHelper.Field<Button>(editor, "btnNavNext").PerformClick();
+                    Assert.Equal(i, categories.SelectedNode.Index);
+                }
+                Assert.Equal("Category #" + count + " of " + count, status.Text);
+                FormsHelper.Field<Button>(editor, "btnNavPrevious").PerformClick();
+                Assert.Equal(count - 2, categories.SelectedNode.Index);
+                FormsHelper.Field<Button>(editor, "btnOK").PerformClick();
+                Assert.Equal(App.infoXML.DocumentElement.ChildNodes.Cast<XmlNode>().Select(IMDBStandIn.Canonical), editor.EditedNodes.Select(IMDBStandIn.Canonical));
+            }
+        }
+
+        [Fact]
         public void EditFromTheTreeAppliesOnOKAndDiscardsOnCancel()
         {
             using (frmMain form = OpenWithInfo())

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -60,6 +61,13 @@ namespace MovieInfoDownloader.Tests
                 }
                 Click(control, text);
             }
+        }
+
+        // The text of a message box (Mono draws it, so it is read from the box's fields).
+        public static string MessageOf(Form box)
+        {
+            return string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
         }
     }
 }

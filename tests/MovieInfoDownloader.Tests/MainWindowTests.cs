@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -27,16 +28,16 @@ namespace MovieInfoDownloader.Tests
             Assert.True(condition());
         }
 
-        // The main window as its user sees it after searching for "matrix" and retrieving the first result.
-        public frmMain OpenWithRetrievedInformation()
+        // The main window as its user sees it after searching for the query and retrieving the first result.
+        public frmMain OpenWithRetrievedInformation(string query)
         {
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", standIn.Port);
             frmMain form = new frmMain();
             form.Show();
-            FormsHelper.Field<TextBox>(form, "txtSearch").Text = "matrix";
+            FormsHelper.Field<TextBox>(form, "txtSearch").Text = query;
             FormsHelper.Field<Button>(form, "btnSearch").PerformClick();
             ListView results = FormsHelper.Field<ListView>(form, "lsvSearchResults");
-            PumpUntil(() => results.Items.Count == 2);
+            PumpUntil(() => results.Items.Count > 0);
             Button btnGetInfo = FormsHelper.Field<Button>(form, "btnGetInfo");
             PumpUntil(() => btnGetInfo.Enabled);
             btnGetInfo.PerformClick();
@@ -48,14 +49,61 @@ namespace MovieInfoDownloader.Tests
         [Fact]
         public void SearchAndRetrieveFillTheTree()
         {
-            using (frmMain form = OpenWithRetrievedInformation())
+            using (frmMain form = OpenWithRetrievedInformation("matrix"))
             {
+                Assert.Equal(2, FormsHelper.Field<ListView>(form, "lsvSearchResults").Items.Count);
                 Assert.Equal("The Matrix (1999)", FormsHelper.Field<ListView>(form, "lsvSearchResults").Items[0].SubItems[2].Text);
                 TreeNode media = FormsHelper.Field<TreeView>(form, "trvInfo").Nodes[0];
                 Assert.Equal("Media", ((InfoTreeNodeTag)media.Tag).Name);
                 Assert.Equal(App.infoXML.DocumentElement.ChildNodes.Count, media.Nodes.Count);
                 Assert.Equal("tt0133093", App.infoXML.DocumentElement.SelectSingleNode("ID").InnerText);
                 Assert.StartsWith("IMDB pages downloaded: 7,", FormsHelper.Field<Label>(form, "lblStatPages").Text);
+            }
+        }
+
+        [Fact]
+        public void RetrievedIssuesOpenFixIssuesAndItsOKPutsTheCategoriesBack()
+        {
+            string title = null;
+            FormsHelper.WhenDialogOpens(box =>
+            {
+                FormsHelper.WhenDialogOpens(editor =>
+                {
+                    title = editor.Text;
+                    FormsHelper.Field<RadioButton>(editor, "rbtnMPAAPG13").Checked = true;
+                    FormsHelper.Click(editor, "OK");
+                });
+                FormsHelper.Click(box, "OK");
+            });
+            using (frmMain form = OpenWithRetrievedInformation("breaking bad"))
+            {
+                Assert.Equal("Fix Issues of Information Categories", title);
+                Assert.Equal("PG-13", App.infoXML.DocumentElement.SelectSingleNode("ContentRating").InnerText);
+                Assert.Equal("PG-13", EditorTests.Category(form, "ContentRating").Nodes[0].Text);
+                Assert.Equal("TV Series", EditorTests.Category(form, "MediaType").Nodes[0].Text);
+            }
+        }
+
+        [Fact]
+        public void SearchNeedsAQueryAndReportsAnUnreachableIMDB()
+        {
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)closed.LocalEndpoint).Port);
+            closed.Stop();
+            using (frmMain form = new frmMain())
+            {
+                form.Show();
+                TextBox query = FormsHelper.Field<TextBox>(form, "txtSearch");
+                Button search = FormsHelper.Field<Button>(form, "btnSearch");
+                query.Text = "  ";
+                Assert.False(search.Enabled);
+                query.Text = "matrix";
+                string message = null;
+                FormsHelper.WhenDialogOpens(box => { message = FormsHelper.MessageOf(box); FormsHelper.Click(box, "OK"); });
+                search.PerformClick();
+                PumpUntil(() => message != null);
+                Assert.Contains("IMDB search is not accessible", message);
             }
         }
     }

@@ -134,13 +134,6 @@ namespace MovieInfoDownloader.Tests
             }
         }
 
-        // The text of a message box (Mono draws it, so it is read from the box's fields).
-        private static string MessageOf(Form box)
-        {
-            return string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
-        }
-
         [Fact]
         public void DragPanelWritesTheFileBesideTheProgram()
         {
@@ -161,7 +154,7 @@ namespace MovieInfoDownloader.Tests
             {
                 string message = null;
                 SetDefaults(form, "<Rating>", "XML");
-                FormsHelper.WhenDialogOpens(box => { message = MessageOf(box); FormsHelper.Click(box, "OK"); });
+                FormsHelper.WhenDialogOpens(box => { message = FormsHelper.MessageOf(box); FormsHelper.Click(box, "OK"); });
                 PressDragPanel(form);
                 Assert.Contains("File name is invalid.", message);
 
@@ -169,7 +162,7 @@ namespace MovieInfoDownloader.Tests
                 Directory.CreateDirectory(blocked);
                 SetDefaults(form, "Blocked", "XML");
                 message = null;
-                FormsHelper.WhenDialogOpens(box => { message = MessageOf(box); FormsHelper.Click(box, "OK"); });
+                FormsHelper.WhenDialogOpens(box => { message = FormsHelper.MessageOf(box); FormsHelper.Click(box, "OK"); });
                 PressDragPanel(form);
                 Directory.Delete(blocked);
                 Assert.Contains(blocked, message);
