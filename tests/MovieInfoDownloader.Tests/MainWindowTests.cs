@@ -16,6 +16,15 @@ namespace MovieInfoDownloader.Tests
             this.standIn = standIn;
         }
 
+        // The program's message loop posts the downloads' callbacks to its thread, as Application.Run sets it up.
+        private static frmMain OpenMainWindow()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            frmMain form = new frmMain();
+            form.Show();
+            return form;
+        }
+
         // Runs the window's message loop until the condition holds or the time is up.
         public static void PumpUntil(Func<bool> condition)
         {
@@ -32,8 +41,7 @@ namespace MovieInfoDownloader.Tests
         public frmMain OpenWithRetrievedInformation(string query)
         {
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", standIn.Port);
-            frmMain form = new frmMain();
-            form.Show();
+            frmMain form = OpenMainWindow();
             FormsHelper.Field<TextBox>(form, "txtSearch").Text = query;
             FormsHelper.Field<Button>(form, "btnSearch").PerformClick();
             ListView results = FormsHelper.Field<ListView>(form, "lsvSearchResults");
@@ -91,9 +99,8 @@ namespace MovieInfoDownloader.Tests
             closed.Start();
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)closed.LocalEndpoint).Port);
             closed.Stop();
-            using (frmMain form = new frmMain())
+            using (frmMain form = OpenMainWindow())
             {
-                form.Show();
                 TextBox query = FormsHelper.Field<TextBox>(form, "txtSearch");
                 Button search = FormsHelper.Field<Button>(form, "btnSearch");
                 query.Text = "  ";
