@@ -706,7 +706,7 @@ namespace BradaVik.IMDB
                     tmpNodeP = tmpNode.Descendants("div").FirstOrDefault(x => x.Attributes.Contains("class") && x.Attributes["class"].Value.Contains("star-box"));
                     tmpNodeP = tmpNodeP.Descendants("span").FirstOrDefault(x => x.Attributes.Contains("itemprop") && x.Attributes["itemprop"].Value == "ratingValue");
                     strPValue = TrimAnyWhere(tmpNodeP.InnerText);
-                    double.TryParse(strPValue, out dblR);
+                    double.TryParse(strPValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dblR);
                     if (dblR < 0.0d || dblR > 10.0d)
                     {
                         dblR = 0.0d;

@@ -440,14 +440,14 @@ namespace MovieInfoDownloader
                 curNode = App.infoXML.DocumentElement.SelectSingleNode("InfoDownloadDuration");
                 if (curNode != null)
                 {
-                    double.TryParse(curNode.InnerText, out durationDownload);
+                    double.TryParse(curNode.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out durationDownload);
                     App.infoXML.DocumentElement.RemoveChild(curNode);
                     xmlCheck.CountOfInvalidNodes--;
                 }
                 curNode = App.infoXML.DocumentElement.SelectSingleNode("InfoProcessDuration");
                 if (curNode != null)
                 {
-                    double.TryParse(curNode.InnerText, out durationProcess);
+                    double.TryParse(curNode.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out durationProcess);
                     App.infoXML.DocumentElement.RemoveChild(curNode);
                     xmlCheck.CountOfInvalidNodes--;
                 }

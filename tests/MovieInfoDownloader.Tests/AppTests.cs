@@ -54,6 +54,7 @@ namespace MovieInfoDownloader.Tests
             Assert.Equal("", App.ParseRatingString("-1"));
             Assert.Equal("", App.ParseRatingString("good"));
             Assert.Equal("", App.ParseRatingString(null));
+            FormsHelper.InCulture("de-DE", () => Assert.Equal("8.7", App.ParseRatingString("8.7")));
         }
 
         [Fact]

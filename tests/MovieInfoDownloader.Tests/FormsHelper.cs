@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -47,6 +48,21 @@ namespace MovieInfoDownloader.Tests
                 }
             };
             timer.Start();
+        }
+
+        // Runs the action with the thread's culture set to the given one (a comma-decimal one, say), then puts it back.
+        public static void InCulture(string name, Action act)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                act();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         // Clicks the button of a dialog that has the given text ("OK", "Cancel", "Yes", "No").

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -67,6 +69,20 @@ namespace MovieInfoDownloader.Tests
                 Assert.Equal("tt0133093", App.infoXML.DocumentElement.SelectSingleNode("ID").InnerText);
                 Assert.StartsWith("IMDB pages downloaded: 7,", FormsHelper.Field<Label>(form, "lblStatPages").Text);
             }
+        }
+
+        [Fact]
+        public void RetrieveReadsTheRatingAndDurationsOnACommaDecimalLocale()
+        {
+            FormsHelper.InCulture("de-DE", () =>
+            {
+                using (frmMain form = OpenWithRetrievedInformation("matrix"))
+                {
+                    Assert.Equal("8.7", App.infoXML.DocumentElement.SelectSingleNode("Rating").InnerText);
+                    string seconds = Regex.Match(FormsHelper.Field<Label>(form, "lblStatDuration").Text, @"download: ([\d,.]+) s").Groups[1].Value;
+                    Assert.True(double.Parse(seconds, CultureInfo.InvariantCulture) < 60, seconds + " s");
+                }
+            });
         }
 
         [Fact]

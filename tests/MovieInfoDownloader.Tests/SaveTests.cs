@@ -49,6 +49,12 @@ namespace MovieInfoDownloader.Tests
             Assert.Equal("Keanu Reeves", ((Dictionary<string, object>)actors[0])["Actor"]);
             Assert.Equal("Neo", ((Dictionary<string, object>)actors[0])["Character"]);
             Assert.Equal("Don Davis", ((Dictionary<string, object>)media["Music"])["Name"]);
+
+            App.infoXML.LoadXml("<Media><Genres><Genre>Action</Genre><Note>x</Note><Genre>Sci-Fi</Genre></Genres></Media>");
+            Assert.Equal("", App.SaveInformationToDisk(path, "JSON"));
+            Dictionary<string, object> genres = (Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(File.ReadAllText(path)))["Media"])["Genres"];
+            Assert.Equal(new object[] { "Action", "Sci-Fi" }, genres["Genre"]);
+            Assert.Equal("x", genres["Note"]);
         }
 
         [Fact]

@@ -115,7 +115,7 @@ namespace MovieInfoDownloader
                 Boolean isValid;
                 Double numRating;
 
-                isValid = Double.TryParse(rating, out numRating);
+                isValid = Double.TryParse(rating, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out numRating);
                 if (isValid)
                 {
                     isValid = (numRating >= 0.0) && (numRating <= 10);
@@ -400,9 +400,9 @@ namespace MovieInfoDownloader
             {
                 if ((mpart > 1000) && (ipart < 1000))
                 {
-                    dpart = mpart;
+                    Int32 ypart = mpart;
                     mpart = ipart;
-                    ipart = dpart;
+                    ipart = ypart;
                     ms = s2;
                     s2 = s1;
                     s1 = ms;
@@ -686,8 +686,8 @@ namespace MovieInfoDownloader
                         mode = (XMLNodeToJSON(xmlNode.ChildNodes[chilsMap[0]], true) + "," + Environment.NewLine);
                         retVal.Insert(i, mode);
                         i += mode.Length;
+                        childMap.Remove(chilsMap[0]);
                         chilsMap.RemoveAt(0);
-                        childMap.RemoveAt(0);
                     }
                     i -= ("," + Environment.NewLine).Length;
                     retVal.Remove(i, ("," + Environment.NewLine).Length);
