@@ -18,12 +18,29 @@ namespace MovieInfoDownloader.Tests
             this.standIn = standIn;
         }
 
+        // Posts to the window's thread. Mono's WindowsFormsSynchronizationContext posts to the thread that made the first
+        // control, which is another test's thread when xunit has moved on to a new one.
+        private sealed class WindowSynchronizationContext : SynchronizationContext
+        {
+            private readonly Control window;
+
+            public WindowSynchronizationContext(Control window)
+            {
+                this.window = window;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                window.BeginInvoke(d, state);
+            }
+        }
+
         // The program's message loop posts the downloads' callbacks to its thread, as Application.Run sets it up.
         private static frmMain OpenMainWindow()
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             frmMain form = new frmMain();
             form.Show();
+            SynchronizationContext.SetSynchronizationContext(new WindowSynchronizationContext(form));
             return form;
         }
 
