@@ -2,7 +2,7 @@
 """Stand-in for the IMDB web site (www.imdb.com), for running and testing Movie Information Downloader here.
 
 www.imdb.com cannot be reached from these machines, and its pages no longer have the layout that
-src/Resources/IMDBInfoProvider.cs parses. This small server answers the program's requests instead: it is used as an
+src/BradaVik/IMDB/IMDBInfoProvider.cs parses. This small server answers the program's requests instead: it is used as an
 HTTP proxy (request lines such as `GET http://www.imdb.com/find?s=tt&q=matrix HTTP/1.1`), bound to 127.0.0.1 only,
 and renders every page from the titles in titles.xml beside it, in the HTML structure that the parser walks.
 
