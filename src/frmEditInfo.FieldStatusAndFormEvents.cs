@@ -13,11 +13,11 @@ namespace MovieInfoDownloader
 		{
 			if (this.nodeName == "URL" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = App.ParseIMDBURLString(this.field1.Text).Length == 0;
+					bool isInvalid = App.ParseIMDBURLString(this.field1.Text).Length == 0;
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -26,11 +26,11 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "ID" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = App.ParseIMDBIDString(this.field1.Text).Length == 0;
+					bool isInvalid = App.ParseIMDBIDString(this.field1.Text).Length == 0;
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -39,25 +39,24 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "MediaType" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = App.ParseMediaTypeIDString(this.field1.Text) == IMDBMediaType.None;
+					bool isInvalid = App.ParseMediaTypeIDString(this.field1.Text) == IMDBMediaType.None;
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					Color color = this.COLOR_OK;
-					this.SetFieldStatusColor(ref this.picFieldStatus2, color);
+					this.SetFieldStatusColor(ref this.picFieldStatus2, this.COLOR_OK);
 				}
 			}
 			if (this.nodeName == "Posters" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -77,11 +76,11 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "URL" && this.parentNodeName == "Posters")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -90,11 +89,11 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Title" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -103,11 +102,11 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Year" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = App.ParseYearString(this.field1.Text).Length == 0;
+					bool isInvalid = App.ParseYearString(this.field1.Text).Length == 0;
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -116,11 +115,11 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "FullTitle" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -129,11 +128,11 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "ContentRating" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.txtOtherContentRating || field == (object)this.rbtnOtherContentRatings)
+				if (field == this.txtOtherContentRating || field == this.rbtnOtherContentRatings)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.txtOtherContentRating.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.txtOtherContentRating.Text);
 					Color color = this.COLOR_WARN;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -141,17 +140,16 @@ namespace MovieInfoDownloader
 				}
 				else
 				{
-					Color color = this.COLOR_OK;
-					this.SetFieldStatusColor(ref this.picOtherContentRatingStatus, color);
+					this.SetFieldStatusColor(ref this.picOtherContentRatingStatus, this.COLOR_OK);
 				}
 			}
 			if (this.nodeName == "Rating" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = App.ParseRatingString(this.field1.Text).Length == 0;
+					bool isInvalid = App.ParseRatingString(this.field1.Text).Length == 0;
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -160,7 +158,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Durations" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -192,21 +190,21 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Duration" && this.parentNodeName == "Durations")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = App.ParseDurationString(this.field1.Text).Length == 0;
+					bool isInvalid = App.ParseDurationString(this.field1.Text).Length == 0;
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field2.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field2.Text);
 					Color color = this.COLOR_WARN;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -215,7 +213,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Genres" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -235,11 +233,11 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Genre" && this.parentNodeName == "Genres")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -248,7 +246,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "ReleaseDates" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -280,35 +278,34 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "ReleaseDate" && this.parentNodeName == "ReleaseDates")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = App.ParseDateString(this.field1.Text).Length == 0;
+					bool isInvalid = App.ParseDateString(this.field1.Text).Length == 0;
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field2.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field2.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus2, color);
 				}
-				else if (field == (object)this.field3)
+				else if (field == this.field3)
 				{
-					Color color = this.COLOR_OK;
-					this.SetFieldStatusColor(ref this.picFieldStatus3, color);
+					this.SetFieldStatusColor(ref this.picFieldStatus3, this.COLOR_OK);
 				}
 			}
 			if (this.nodeName == "Countries" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -328,11 +325,11 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Country" && this.parentNodeName == "Countries")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -341,7 +338,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Languages" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -361,11 +358,11 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Language" && this.parentNodeName == "Languages")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -374,7 +371,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Colors" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -394,11 +391,11 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Color" && this.parentNodeName == "Colors")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -407,7 +404,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Awards" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -480,55 +477,55 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Award" && this.parentNodeName == "Awards")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field2.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field2.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus2, color);
 				}
-				else if (field == (object)this.field3)
+				else if (field == this.field3)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field3.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field3.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus3, color);
 				}
-				else if (field == (object)this.field4)
+				else if (field == this.field4)
 				{
-					bool flag = App.ParseYearString(this.field4.Text).Length == 0;
-					if (!flag)
+					bool isInvalid = App.ParseYearString(this.field4.Text).Length == 0;
+					if (!isInvalid)
 					{
-						flag = (this.field4.Text.IndexOf('–') >= 0);
+						isInvalid = (this.field4.Text.IndexOf('–') >= 0);
 					}
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus4, color);
 				}
-				else if (field == (object)this.field5)
+				else if (field == this.field5)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field5.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field5.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -537,7 +534,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Companies" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -557,25 +554,24 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Company" && this.parentNodeName == "Companies")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					Color color = this.COLOR_OK;
-					this.SetFieldStatusColor(ref this.picFieldStatus2, color);
+					this.SetFieldStatusColor(ref this.picFieldStatus2, this.COLOR_OK);
 				}
 			}
 			if (this.nodeName == "AKA" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -607,21 +603,21 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Title" && this.parentNodeName == "AKA")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field2.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field2.Text);
 					Color color = this.COLOR_WARN;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -630,7 +626,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Directors" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -650,25 +646,24 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Director" && this.parentNodeName == "Directors")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					Color color = this.COLOR_OK;
-					this.SetFieldStatusColor(ref this.picFieldStatus2, color);
+					this.SetFieldStatusColor(ref this.picFieldStatus2, this.COLOR_OK);
 				}
 			}
 			if (this.nodeName == "Writers" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -688,25 +683,24 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Writer" && this.parentNodeName == "Writers")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					Color color = this.COLOR_OK;
-					this.SetFieldStatusColor(ref this.picFieldStatus2, color);
+					this.SetFieldStatusColor(ref this.picFieldStatus2, this.COLOR_OK);
 				}
 			}
 			if (this.nodeName == "Cast" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -738,21 +732,21 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Actor" && this.parentNodeName == "Cast")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field2.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field2.Text);
 					Color color = this.COLOR_WARN;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -761,7 +755,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "Producers" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -781,25 +775,24 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Producer" && this.parentNodeName == "Producers")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					Color color = this.COLOR_OK;
-					this.SetFieldStatusColor(ref this.picFieldStatus2, color);
+					this.SetFieldStatusColor(ref this.picFieldStatus2, this.COLOR_OK);
 				}
 			}
 			if (this.nodeName == "Music" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -819,11 +812,11 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "Name" && this.parentNodeName == "Music")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
@@ -832,7 +825,7 @@ namespace MovieInfoDownloader
 			}
 			if (this.nodeName == "PlotKeywords" && this.parentNodeName == "Media")
 			{
-				if (field == (object)this.lsvInfo)
+				if (field == this.lsvInfo)
 				{
 					ListViewItem.ListViewSubItem subItem = this.lsvInfo.Items[indexOfInfoList].SubItems[0];
 					Color backColor;
@@ -864,21 +857,21 @@ namespace MovieInfoDownloader
 			}
 			else if (this.nodeName == "PlotKeyword" && this.parentNodeName == "PlotKeywords")
 			{
-				if (field == (object)this.field1)
+				if (field == this.field1)
 				{
-					bool flag = string.IsNullOrWhiteSpace(this.field1.Text);
+					bool isInvalid = string.IsNullOrWhiteSpace(this.field1.Text);
 					Color color = this.COLOR_ERROR;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
 					this.SetFieldStatusColor(ref this.picFieldStatus1, color);
 				}
-				else if (field == (object)this.field2)
+				else if (field == this.field2)
 				{
-					bool flag = this.field2.SelectedIndex == -1;
+					bool isInvalid = this.field2.SelectedIndex == -1;
 					Color color = this.COLOR_WARN;
-					if (!flag)
+					if (!isInvalid)
 					{
 						color = this.COLOR_OK;
 					}
