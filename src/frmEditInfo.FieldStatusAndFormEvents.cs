@@ -448,7 +448,7 @@ namespace MovieInfoDownloader
 					bool yearInvalid = true;
 					if (App.ParseYearString(subItem.Text).Length > 0)
 					{
-						yearInvalid = subItem.Text.IndexOf('–') >= 0;
+						yearInvalid = subItem.Text.IndexOf(App.CHAR_EN_DASH) >= 0;
 					}
 					if (yearInvalid)
 					{
@@ -512,7 +512,7 @@ namespace MovieInfoDownloader
 					bool isInvalid = App.ParseYearString(this.field4.Text).Length == 0;
 					if (!isInvalid)
 					{
-						isInvalid = (this.field4.Text.IndexOf('–') >= 0);
+						isInvalid = (this.field4.Text.IndexOf(App.CHAR_EN_DASH) >= 0);
 					}
 					Color color = this.COLOR_ERROR;
 					if (!isInvalid)

@@ -134,8 +134,8 @@ namespace MovieInfoDownloader
 				pnlNavigation.Size					= new Size(btnOK.Left - MG_FULL * 2, btnOK.Height);
 				pnlNavigation.Location				= new Point(MG_FULL, btnOK.Top);
 
-				grpMultiItems.Size					= new Size(this.ClientSize.Width - grpCategories.Width - 24 - 6, this.ClientSize.Height - 36 - btnOK.Height);
-				grpMultiItems.Location				= new Point(MG_FULL + grpCategories.Width + 6, MG_FULL);
+				grpMultiItems.Size					= new Size(this.ClientSize.Width - grpCategories.Width - 24 - MG_HALF, this.ClientSize.Height - 36 - btnOK.Height);
+				grpMultiItems.Location				= new Point(MG_FULL + grpCategories.Width + MG_HALF, MG_FULL);
 				grpContentRating.Size				= grpFields.Size				= grpMultiItems.Size;
 				grpContentRating.Location			= grpFields.Location			= grpMultiItems.Location;
 				pnlDesc.Size						= grpMultiItems.Size;

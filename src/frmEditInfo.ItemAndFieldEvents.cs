@@ -461,7 +461,7 @@ namespace MovieInfoDownloader
                     string oldValue = field1.Text;
                     int selStart = field1.SelectionStart;
                     int selLength = field1.SelectionLength;
-                    string newValue = oldValue.Replace('-', '–');
+                    string newValue = oldValue.Replace('-', App.CHAR_EN_DASH);
                     if (newValue != oldValue)
                     {
                         field1.Text = newValue;
@@ -507,7 +507,7 @@ namespace MovieInfoDownloader
 
                 if ((sender == field1) && (this.nodeName == "Genre") && (this.parentNodeName == "Genres"))
                 {
-                    if ((field1.SelectedIndex >= 0) && (field1.SelectedIndex < (field1.Items.Count - 1)) && (field1.SelectedItem.ToString().IndexOf('―') >= 0))
+                    if ((field1.SelectedIndex >= 0) && (field1.SelectedIndex < (field1.Items.Count - 1)) && (field1.SelectedItem.ToString().IndexOf(App.CHAR_HORIZONTAL_BAR) >= 0))
                     {
                         field1.SelectedIndex = field1.SelectedIndex + 1;
                     }

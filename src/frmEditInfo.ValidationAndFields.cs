@@ -841,7 +841,7 @@ namespace MovieInfoDownloader
                                                                                                     '\n', '\r' 
                                                                                             }, StringSplitOptions.RemoveEmptyEntries);
                 fieldToFill.Items.AddRange(sepStrings);
-                fieldToFill.Items.Add(new String('―', 120));
+                fieldToFill.Items.Add(new String(App.CHAR_HORIZONTAL_BAR, 120));
                 sepStrings = MovieInfoDownloader.Properties.Resources.genres_videogame.Split(new char[] {
                                                                                                     '\n', '\r' 
                                                                                             }, StringSplitOptions.RemoveEmptyEntries);

@@ -372,7 +372,7 @@ namespace MovieInfoDownloader
                 }
                 else
                 {
-                    lblStatPages.Text = string.Format("IMDB pages downloaded: {0}, Total download size: {1}", '―', '―');
+                    lblStatPages.Text = string.Format("IMDB pages downloaded: {0}, Total download size: {1}", App.CHAR_HORIZONTAL_BAR, App.CHAR_HORIZONTAL_BAR);
                 }
                 lblStatDuration.Text = string.Format(
                     CultureInfo.InvariantCulture,
