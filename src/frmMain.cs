@@ -401,7 +401,7 @@ namespace MovieInfoDownloader
             List<XmlNode> nodeList;
             XmlNode curNode;
             DialogResult editRes;
-            int ni, nj, nm;
+            int ni, nm;
             int downloadedPages;
             long downloadedSize;
             double durationDownload, durationProcess;
@@ -836,12 +836,12 @@ namespace MovieInfoDownloader
             //Edit Main Items
             if (tag == TAG_MENU_ADD_DELETE_MAIN_NODES)
             {
-                Form frmADN = new frmAddDelMainNodes();
+                frmAddDelMainNodes frmADN = new frmAddDelMainNodes();
                 DialogResult editRes = frmADN.ShowDialog(this);
                 if (editRes == DialogResult.OK)
                 {
-                    List<int> intList = ((frmAddDelMainNodes)frmADN).DeletedNodesIndices;
-                    List<string> strList = ((frmAddDelMainNodes)frmADN).AddedNodesNames;
+                    List<int> intList = frmADN.DeletedNodesIndices;
+                    List<string> strList = frmADN.AddedNodesNames;
                     int ni, nm;
                     nm = intList.Count;
                     for (ni = nm - 1; ni >= 0; ni--)
@@ -866,7 +866,7 @@ namespace MovieInfoDownloader
             //Edit Main Nodes
             if (tag == TAG_MENU_EDIT && tagObj.Name == "Media" && clickedTreeNode.Parent == null)
             {
-                int ni, nj, nm = App.infoXML.DocumentElement.ChildNodes.Count;
+                int ni, nm = App.infoXML.DocumentElement.ChildNodes.Count;
                 List<int> intList = new List<int>();
                 List<XmlNode> nodeList = new List<XmlNode>();
                 for (ni = 0; ni < nm; ni++)
@@ -874,7 +874,7 @@ namespace MovieInfoDownloader
                     intList.Add(ni);
                     nodeList.Add(App.infoXML.DocumentElement.ChildNodes[ni]);
                 }
-                Form frmEI = new frmEditInfo(
+                frmEditInfo frmEI = new frmEditInfo(
                     nodeList, intList.ToArray(),
                     "Media", "Edit Categories",
                     true
@@ -882,7 +882,7 @@ namespace MovieInfoDownloader
                 DialogResult editRes = frmEI.ShowDialog(this);
                 if (editRes == DialogResult.OK)
                 {
-                    nodeList = new List<XmlNode>(((frmEditInfo)frmEI).EditedNodes);
+                    nodeList = new List<XmlNode>(frmEI.EditedNodes);
                     nm = intList.Count;
                     for (ni = nm - 1; ni >= 0; ni--)
                     {
@@ -919,7 +919,7 @@ namespace MovieInfoDownloader
                 List<XmlNode> nodeList = new List<XmlNode>();
                 intList.Add(myIndex);
                 nodeList.Add(curNode.ChildNodes[myIndex]);
-                Form frmEI = new frmEditInfo(
+                frmEditInfo frmEI = new frmEditInfo(
                     nodeList, intList.ToArray(),
                     curNode.Name, "Edit: " + App.GetReadableNodeName(curNode.Name) + " > " + App.GetReadableNodeName(curNode.ChildNodes[myIndex].Name),
                     false
@@ -927,7 +927,7 @@ namespace MovieInfoDownloader
                 DialogResult editRes = frmEI.ShowDialog(this);
                 if (editRes == DialogResult.OK)
                 {
-                    nodeList = new List<XmlNode>(((frmEditInfo)frmEI).EditedNodes);
+                    nodeList = new List<XmlNode>(frmEI.EditedNodes);
                     curNode.RemoveChild(curNode.ChildNodes[myIndex]);
                     if (myIndex == curNode.ChildNodes.Count)
                     {
@@ -1177,24 +1177,24 @@ namespace MovieInfoDownloader
             if (this.WindowState != FormWindowState.Minimized)
             {
                 grIMDBInfoSave.SuspendLayout();
-                int xx = lblDefaultFileName.Left;
-                int alw = btnSave.Left - lblDefaultFileName.Left - lblDefaultFileName.Width - xx * 5 - lblDefaultSaveFormat.Width;
-                int alw1, alw2;
-                alw1 = alw / 2;
-                if (alw1 >= 60)
+                int margin = lblDefaultFileName.Left;
+                int availableWidth = btnSave.Left - lblDefaultFileName.Left - lblDefaultFileName.Width - margin * 5 - lblDefaultSaveFormat.Width;
+                int saveFormatWidth, fileNameWidth;
+                saveFormatWidth = availableWidth / 2;
+                if (saveFormatWidth >= 60)
                 {
-                    alw2 = alw1;
-                    alw1 = 60;
-                    int dalw = alw - alw2 - alw1;
-                    alw1 += (int)(0.2 * dalw);
-                    if (alw1 > 160)
+                    fileNameWidth = saveFormatWidth;
+                    saveFormatWidth = 60;
+                    int extraWidth = availableWidth - fileNameWidth - saveFormatWidth;
+                    saveFormatWidth += (int)(0.2 * extraWidth);
+                    if (saveFormatWidth > 160)
                     {
-                        alw1 = 160;
+                        saveFormatWidth = 160;
                     }
-                    alw2 = alw - alw1;
-                    cmbDefaultFileName.Width = alw2;
-                    lblDefaultSaveFormat.Left = cmbDefaultFileName.Left + cmbDefaultFileName.Width + xx;
-                    cmbDefaultSaveFormat.Width = alw1;
+                    fileNameWidth = availableWidth - saveFormatWidth;
+                    cmbDefaultFileName.Width = fileNameWidth;
+                    lblDefaultSaveFormat.Left = cmbDefaultFileName.Left + cmbDefaultFileName.Width + margin;
+                    cmbDefaultSaveFormat.Width = saveFormatWidth;
                     cmbDefaultSaveFormat.Left = lblDefaultSaveFormat.Left + lblDefaultSaveFormat.Width;
                 }
                 grIMDBInfoSave.ResumeLayout();
