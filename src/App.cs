@@ -592,12 +592,12 @@ namespace MovieInfoDownloader
             Int32 numChildNodes = xmlNode.ChildNodes.Count;
             Int32 numAttrNodes = xmlNode.Attributes.Count;
             List<Int32> childMap;
-            List<Int32> chilsMap;
-            Int32 numSubNodesWithSameName;
+            List<Int32> sameNameMap;
+            Int32 numRemainingSubNodes;
             Int32 j;
             Int32 numSubNodes;
-            String queue = "";
-            String mode;
+            String text = "";
+            String part;
             String[] lines;
             Int32 numLines;
             Int32 numLinesMinus1;
@@ -607,7 +607,7 @@ namespace MovieInfoDownloader
             {
                 if (xmlNode.ChildNodes[j].NodeType == XmlNodeType.Text)
                 {
-                    queue += FullTrim(xmlNode.ChildNodes[j].InnerText) + " ";
+                    text += FullTrim(xmlNode.ChildNodes[j].InnerText) + " ";
                 }
                 else if (xmlNode.ChildNodes[j].NodeType == XmlNodeType.Element)
                 {
@@ -616,46 +616,46 @@ namespace MovieInfoDownloader
             }
             numSubNodes = childMap.Count;
 
-            queue = queue.Replace("\"", "\\\"").TrimEnd();
+            text = text.Replace("\"", "\\\"").TrimEnd();
 
             if ((numSubNodes == 0) && (numAttrNodes == 0))
             {
                 if (returnOnlyValue)
                 {
-                    mode = ("  \"" + queue + "\"");
+                    part = ("  \"" + text + "\"");
                 }
                 else
                 {
-                    mode = ("\"" + xmlNode.Name.Replace("\"", "\\\"") + "\": \"" + queue + "\"");
+                    part = ("\"" + xmlNode.Name.Replace("\"", "\\\"") + "\": \"" + text + "\"");
                 }
-                retVal = new StringBuilder(mode);
-                i = mode.Length;
+                retVal = new StringBuilder(part);
+                i = part.Length;
             }
             else
             {
                 if (returnOnlyValue)
                 {
-                    mode = ("  {" + Environment.NewLine);
-                    retVal = new StringBuilder(mode + Environment.NewLine + "  }");
+                    part = ("  {" + Environment.NewLine);
+                    retVal = new StringBuilder(part + Environment.NewLine + "  }");
                 }
                 else
                 {
-                    mode = ("\"" + xmlNode.Name.Replace("\"", "\\\"") + "\": {" + Environment.NewLine);
-                    retVal = new StringBuilder(mode + Environment.NewLine + "}");
+                    part = ("\"" + xmlNode.Name.Replace("\"", "\\\"") + "\": {" + Environment.NewLine);
+                    retVal = new StringBuilder(part + Environment.NewLine + "}");
                 }
-                i = mode.Length;
-                if (queue.Length > 0)
+                i = part.Length;
+                if (text.Length > 0)
                 {
-                    mode = ("\"" + xmlNode.Name.Replace("\"", "\\\"") + "\": \"" + queue + "\"," + Environment.NewLine);
-                    retVal.Insert(i, mode);
-                    i += mode.Length;
+                    part = ("\"" + xmlNode.Name.Replace("\"", "\\\"") + "\": \"" + text + "\"," + Environment.NewLine);
+                    retVal.Insert(i, part);
+                    i += part.Length;
                 }
             }
             for (j = 0; j < numAttrNodes; j++)
             {
-                mode = ("\"" + xmlNode.Attributes[j].Name.Replace("\"", "\\\"") + "\": \"" + FullTrim(xmlNode.Attributes[j].Value.Replace("\"", "\\\"")) + "\"," + Environment.NewLine);
-                retVal.Insert(i, mode);
-                i += mode.Length;
+                part = ("\"" + xmlNode.Attributes[j].Name.Replace("\"", "\\\"") + "\": \"" + FullTrim(xmlNode.Attributes[j].Value.Replace("\"", "\\\"")) + "\"," + Environment.NewLine);
+                retVal.Insert(i, part);
+                i += part.Length;
             }
             if ((numAttrNodes > 0) && (numSubNodes == 0))
             {
@@ -665,42 +665,42 @@ namespace MovieInfoDownloader
 
             while (childMap.Count > 0)
             {
-                mode = xmlNode.ChildNodes[childMap[0]].Name;
-                chilsMap = new List<Int32>();
-                chilsMap.Add(childMap[0]);
-                numSubNodesWithSameName = childMap.Count;
-                for (j = 1; j < numSubNodesWithSameName; j++)
+                part = xmlNode.ChildNodes[childMap[0]].Name;
+                sameNameMap = new List<Int32>();
+                sameNameMap.Add(childMap[0]);
+                numRemainingSubNodes = childMap.Count;
+                for (j = 1; j < numRemainingSubNodes; j++)
                 {
-                    if (String.Compare(mode, xmlNode.ChildNodes[childMap[j]].Name, StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (String.Compare(part, xmlNode.ChildNodes[childMap[j]].Name, StringComparison.InvariantCultureIgnoreCase) == 0)
                     {
-                        chilsMap.Add(childMap[j]);
+                        sameNameMap.Add(childMap[j]);
                     }
                 }
-                if (chilsMap.Count > 1)
+                if (sameNameMap.Count > 1)
                 {
-                    mode = ("\"" + xmlNode.ChildNodes[chilsMap[0]].Name.Replace("\"", "\\\"") + "\": [" + Environment.NewLine);
-                    retVal.Insert(i, mode);
-                    i += mode.Length;
-                    while (chilsMap.Count > 0)
+                    part = ("\"" + xmlNode.ChildNodes[sameNameMap[0]].Name.Replace("\"", "\\\"") + "\": [" + Environment.NewLine);
+                    retVal.Insert(i, part);
+                    i += part.Length;
+                    while (sameNameMap.Count > 0)
                     {
-                        mode = (XMLNodeToJSON(xmlNode.ChildNodes[chilsMap[0]], true) + "," + Environment.NewLine);
-                        retVal.Insert(i, mode);
-                        i += mode.Length;
-                        childMap.Remove(chilsMap[0]);
-                        chilsMap.RemoveAt(0);
+                        part = (XMLNodeToJSON(xmlNode.ChildNodes[sameNameMap[0]], true) + "," + Environment.NewLine);
+                        retVal.Insert(i, part);
+                        i += part.Length;
+                        childMap.Remove(sameNameMap[0]);
+                        sameNameMap.RemoveAt(0);
                     }
                     i -= ("," + Environment.NewLine).Length;
                     retVal.Remove(i, ("," + Environment.NewLine).Length);
-                    mode = ("" + Environment.NewLine + "]," + Environment.NewLine);
-                    retVal.Insert(i, mode);
-                    i += mode.Length;
+                    part = ("" + Environment.NewLine + "]," + Environment.NewLine);
+                    retVal.Insert(i, part);
+                    i += part.Length;
                 }
                 else
                 {
-                    mode = (XMLNodeToJSON(xmlNode.ChildNodes[chilsMap[0]], false) + "," + Environment.NewLine);
-                    retVal.Insert(i, mode);
-                    i += mode.Length;
-                    chilsMap.RemoveAt(0);
+                    part = (XMLNodeToJSON(xmlNode.ChildNodes[sameNameMap[0]], false) + "," + Environment.NewLine);
+                    retVal.Insert(i, part);
+                    i += part.Length;
+                    sameNameMap.RemoveAt(0);
                     childMap.RemoveAt(0);
                 }
             }
@@ -744,25 +744,25 @@ namespace MovieInfoDownloader
         private static String XMLNodeToText(XmlNode xmlNode)
         {
             Int32 i, n;
-            String queue;
+            String text;
             String line;
             StringBuilder retVal = new StringBuilder("");
 
-            queue = "";
+            text = "";
             n = xmlNode.ChildNodes.Count;
             for (i = 0; i < n; i++)
             {
                 if (xmlNode.ChildNodes[i].NodeType == XmlNodeType.Text)
                 {
-                    queue += FullTrim(xmlNode.ChildNodes[i].InnerText) + " ";
+                    text += FullTrim(xmlNode.ChildNodes[i].InnerText) + " ";
                 }
             }
-            queue = queue.TrimEnd();
+            text = text.TrimEnd();
 
             retVal.Append("[" + xmlNode.Name + "]" + Environment.NewLine);
-            if (queue.Length > 0)
+            if (text.Length > 0)
             {
-                retVal.Append(xmlNode.Name + ": " + queue + Environment.NewLine);
+                retVal.Append(xmlNode.Name + ": " + text + Environment.NewLine);
             }
             n = xmlNode.Attributes.Count;
             for (i = 0; i < n; i++)
@@ -1277,10 +1277,9 @@ namespace MovieInfoDownloader
             CheckInfoXMLDetail checkInfoXMLDetail = new CheckInfoXMLDetail();
 
             checkInfoXMLDetail.IsRootNodeValid = (infoXML.DocumentElement.Name == "Media");
-            Int32 d = 0;
-            Int32 j = d;
-            Int32 ok = d;
-            Int32 bad = d;
+            Int32 duplicates = 0;
+            Int32 ok = 0;
+            Int32 bad = 0;
             n = infoXML.DocumentElement.ChildNodes.Count;
             for (Int32 i = 0; i < n; i++)
             {
@@ -1299,19 +1298,19 @@ namespace MovieInfoDownloader
 
             nodeWeights.Sort();
             n = nodeWeights.Count;
-            Int32 unweight = Int32.MinValue;
+            Int32 previousWeight = Int32.MinValue;
             for (Int32 i = 0; i < n; i++)
             {
-                if (nodeWeights[i] == unweight)
+                if (nodeWeights[i] == previousWeight)
                 {
-                    if (unweight < 1000)
+                    if (previousWeight < 1000)
                     {
-                        j++;
+                        duplicates++;
                     }
                 }
-                unweight = nodeWeights[i];
+                previousWeight = nodeWeights[i];
             }
-            checkInfoXMLDetail.CountOfDuplicateValidNodes = j;
+            checkInfoXMLDetail.CountOfDuplicateValidNodes = duplicates;
 
             return checkInfoXMLDetail;
         }
