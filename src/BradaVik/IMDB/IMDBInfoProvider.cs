@@ -446,14 +446,14 @@ namespace BradaVik.IMDB
                 HtmlNode tblRootNode = null;
                 XmlNode rootNode;
                 XmlNode addedE;
-                Int32 iP, iE, iM, iD;
+                Int32 iP, iY, iM, iD;
                 String strName;
                 String[] strSs;
                 Double dblR;
                 try
                 {
                     xml = new XmlDocument();
-                    xml.AppendChild(xml.CreateXmlDeclaration("1.0", this.ENCODING.BodyName.ToString().ToUpper(), null));
+                    xml.AppendChild(xml.CreateXmlDeclaration("1.0", this.ENCODING.BodyName.ToUpper(), null));
                     xml.AppendChild(xml.CreateElement(TAG_IMDB_MEDIA));
                 }
                 catch
@@ -685,8 +685,8 @@ namespace BradaVik.IMDB
                     tmpNodeP = tmpNode.Descendants("div").FirstOrDefault(x => x.Attributes.Contains("class") && x.Attributes["class"].Value == "infobar");
                     tmpNodeP = tmpNodeP.Descendants("meta").FirstOrDefault(x => x.Attributes.Contains("itemprop") && x.Attributes["itemprop"].Value == "datePublished");
                     strPValue = TrimAnyWhere(tmpNodeP.Attributes["content"].Value);
-                    DateStringToDate(strPValue, out iE, out iM, out iD);
-                    strPValue = GetUniformDateString(iE, iM, iD);
+                    DateStringToDate(strPValue, out iY, out iM, out iD);
+                    strPValue = GetUniformDateString(iY, iM, iD);
                     rootNode = xml.DocumentElement.AppendChild(xml.CreateElement(TAG_IMDB_RELEASE_DATES));
                     addedE = rootNode.AppendChild(xml.CreateElement(TAG_IMDB_RELEASE_DATE));
                     addedE.AppendChild(xml.CreateTextNode(strPValue));
