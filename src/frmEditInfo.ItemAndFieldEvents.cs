@@ -13,17 +13,17 @@ namespace MovieInfoDownloader
 
         private void MultiItemSelectButtons_Click(object sender, EventArgs e)
         {
-            int lngCount = 0, i;
+            int itemCount = 0, i;
 
-            lngCount = lsvInfo.Items.Count;
+            itemCount = lsvInfo.Items.Count;
 
             batchSelectingInfoItems = true;
 
-            if ((lngCount > 0) && (sender == btnInfoSelectAll))
+            if ((itemCount > 0) && (sender == btnInfoSelectAll))
             {
                 lsvInfo.BeginUpdate();
 
-                for (i = 0; i < lngCount; i++)
+                for (i = 0; i < itemCount; i++)
                 {
                     lsvInfo.Items[i].Selected = true;
                 }
@@ -31,11 +31,11 @@ namespace MovieInfoDownloader
                 lsvInfo.EndUpdate();
             }
 
-            if ((lngCount > 0) && (sender == btnInfoSelectNone))
+            if ((itemCount > 0) && (sender == btnInfoSelectNone))
             {
                 lsvInfo.BeginUpdate();
 
-                for (i = 0; i < lngCount; i++)
+                for (i = 0; i < itemCount; i++)
                 {
                     lsvInfo.Items[i].Selected = false;
                 }
@@ -43,11 +43,11 @@ namespace MovieInfoDownloader
                 lsvInfo.EndUpdate();
             }
 
-            if ((lngCount > 0) && (sender == btnInfoSelectInverse))
+            if ((itemCount > 0) && (sender == btnInfoSelectInverse))
             {
                 lsvInfo.BeginUpdate();
 
-                for (i = 0; i < lngCount; i++)
+                for (i = 0; i < itemCount; i++)
                 {
                     lsvInfo.Items[i].Selected = !lsvInfo.Items[i].Selected;
                 }
@@ -55,7 +55,7 @@ namespace MovieInfoDownloader
                 lsvInfo.EndUpdate();
             }
 
-            if ((lngCount > 0) && (sender == btnInfoSelectFavorites))
+            if ((itemCount > 0) && (sender == btnInfoSelectFavorites))
             {
                 bool blnDone = false;
                 string strItemToCompare;
@@ -65,7 +65,7 @@ namespace MovieInfoDownloader
                 if (!blnDone && (nodeName == "ReleaseDates"))
                 {
                     blnDone = true;
-                    for (i = 0; i < lngCount; i++)
+                    for (i = 0; i < itemCount; i++)
                     {
                         strItemToCompare = lsvInfo.Items[i].SubItems[1].Text.Trim();
 
@@ -83,7 +83,7 @@ namespace MovieInfoDownloader
                 if (!blnDone && (nodeName == "AKA"))
                 {
                     blnDone = true;
-                    for (i = 0; i < lngCount; i++)
+                    for (i = 0; i < itemCount; i++)
                     {
                         strItemToCompare = lsvInfo.Items[i].SubItems[1].Text.Trim();
 
@@ -121,7 +121,7 @@ namespace MovieInfoDownloader
                 if (!blnDone && (nodeName == "Cast"))
                 {
                     blnDone = true;
-                    for (i = 0; i < lngCount; i++)
+                    for (i = 0; i < itemCount; i++)
                     {
                         if (i < 50)
                         {
@@ -137,7 +137,7 @@ namespace MovieInfoDownloader
                 if (!blnDone && (nodeName == "PlotKeywords"))
                 {
                     blnDone = true;
-                    for (i = 0; i < lngCount; i++)
+                    for (i = 0; i < itemCount; i++)
                     {
                         strItemToCompare = lsvInfo.Items[i].SubItems[1].Text.Trim();
 
@@ -155,7 +155,7 @@ namespace MovieInfoDownloader
                 if (!blnDone)
                 {
                     blnDone = true;
-                    for (i = 0; i < lngCount; i++)
+                    for (i = 0; i < itemCount; i++)
                     {
                         lsvInfo.Items[i].Selected = true;
                     }

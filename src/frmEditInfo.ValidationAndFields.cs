@@ -786,35 +786,35 @@ namespace MovieInfoDownloader
             }
             else if (this.grpMultiItems.Visible)
             {
-                bool errorFound;
+                bool errorNotFound;
                 int i, j;
                 int itemCount; 
                 int subItemCount;
 
-                errorFound = true;
+                errorNotFound = true;
                 i = 0;
                 itemCount = this.lsvInfo.Items.Count;
-                while (errorFound && i < itemCount)
+                while (errorNotFound && i < itemCount)
                 {
                     j = 0;
                     subItemCount = this.lsvInfo.Items[i].SubItems.Count;
-                    while (errorFound && j < subItemCount)
+                    while (errorNotFound && j < subItemCount)
                     {
                         if (this.lsvInfo.Items[i].SubItems[j].BackColor == COLOR_ERROR)
                         {
-                            errorFound = false;
+                            errorNotFound = false;
                         }
                         j++;
                     }
 
-                    if (!errorFound)
+                    if (!errorNotFound)
                     {
                         this.lsvInfo.EnsureVisible(i);
                     }
                     i++;
                 }
 
-                if (errorFound && this.lsvInfo.Items.Count > 0)
+                if (errorNotFound && this.lsvInfo.Items.Count > 0)
                 {
                     this.lsvInfo.EnsureVisible(0);
                 }
@@ -943,13 +943,13 @@ namespace MovieInfoDownloader
 
             if (initialValue != null)
             {
-                bool itemFound = true;
+                bool itemNotFound = true;
                 int itemCount = fieldToFill.Items.Count, ci = 0;
-                while (itemFound && ci < itemCount)
+                while (itemNotFound && ci < itemCount)
                 {
                     if (String.Compare(fieldToFill.Items[ci].ToString(), initialValue, true) == 0)
                     {
-                        itemFound = false;
+                        itemNotFound = false;
                     }
                     else
                     {
@@ -957,7 +957,7 @@ namespace MovieInfoDownloader
                     }
                 }
 
-                if (!itemFound)
+                if (!itemNotFound)
                 {
                     fieldToFill.SelectedIndex = ci;
                 }
