@@ -210,9 +210,9 @@ namespace MovieInfoDownloader
                 }
                 if (i < minValueIndex)
                 {
-                    nodeName = weightsList[minValueIndex].ToString();
+                    int minWeight = weightsList[minValueIndex];
                     weightsList[minValueIndex] = weightsList[i];
-                    weightsList[i] = Convert.ToInt32(nodeName);
+                    weightsList[i] = minWeight;
 
                     lv = tempList[minValueIndex];
                     tempList[minValueIndex] = tempList[i];
@@ -377,14 +377,14 @@ namespace MovieInfoDownloader
 
                 int imax;
                 List<int> updatedIndices;
-                bool willCheckValid;
+                bool willCheck;
                 CategoryTag ct;
 
                 if (sender == chkCheckValid)
                 {
                     updatedIndices = new List<int>();
                     imax = lsvCategories.Items.Count;
-                    willCheckValid = chkCheckValid.CheckState == CheckState.Checked ? false : true;
+                    willCheck = chkCheckValid.CheckState == CheckState.Checked ? false : true;
 
                     lsvCategories.BeginUpdate();
                     for (int i = 0; i < imax; ++i)
@@ -392,7 +392,7 @@ namespace MovieInfoDownloader
                         ct = (CategoryTag)lsvCategories.Items[i].Tag;
                         if (ct.Index >= 0 && ct.Valid)
                         {
-                            lsvCategories.Items[i].Checked = willCheckValid;
+                            lsvCategories.Items[i].Checked = willCheck;
                             updatedIndices.Add(i);
                         }
                     }
@@ -410,7 +410,7 @@ namespace MovieInfoDownloader
                 {
                     updatedIndices = new List<int>();
                     imax = lsvCategories.Items.Count;
-                    willCheckValid = chkCheckNew.CheckState == CheckState.Checked ? false : true;
+                    willCheck = chkCheckNew.CheckState == CheckState.Checked ? false : true;
 
                     lsvCategories.BeginUpdate();
                     for (int i = 0; i < imax; ++i)
@@ -418,7 +418,7 @@ namespace MovieInfoDownloader
                         ct = (CategoryTag)lsvCategories.Items[i].Tag;
                         if (ct.Index == -1)
                         {
-                            lsvCategories.Items[i].Checked = willCheckValid;
+                            lsvCategories.Items[i].Checked = willCheck;
                             updatedIndices.Add(i);
                         }
                     }
@@ -436,7 +436,7 @@ namespace MovieInfoDownloader
                 {
                     updatedIndices = new List<int>();
                     imax = lsvCategories.Items.Count;
-                    willCheckValid = chkCheckInvalid.CheckState != CheckState.Unchecked ? false : true;
+                    willCheck = chkCheckInvalid.CheckState != CheckState.Unchecked ? false : true;
 
                     lsvCategories.BeginUpdate();
                     for (int i = 0; i < imax; ++i)
@@ -444,7 +444,7 @@ namespace MovieInfoDownloader
                         ct = (CategoryTag)lsvCategories.Items[i].Tag;
                         if (ct.Index >= 0 && !ct.Valid)
                         {
-                            lsvCategories.Items[i].Checked = willCheckValid;
+                            lsvCategories.Items[i].Checked = willCheck;
                             updatedIndices.Add(i);
                         }
                     }
@@ -462,12 +462,12 @@ namespace MovieInfoDownloader
                 {
                     updatedIndices = new List<int>();
                     imax = lsvCategories.Items.Count;
-                    willCheckValid = chkCheckAll.CheckState == CheckState.Checked ? false : true;
+                    willCheck = chkCheckAll.CheckState == CheckState.Checked ? false : true;
 
                     lsvCategories.BeginUpdate();
                     for (int i = 0; i < imax; ++i)
                     {
-                        lsvCategories.Items[i].Checked = willCheckValid;
+                        lsvCategories.Items[i].Checked = willCheck;
                         updatedIndices.Add(i);
                     }
                     if (updatedIndices.Count > 0)
@@ -510,7 +510,7 @@ namespace MovieInfoDownloader
                 }
             }
 
-            bool allOfExistedChecked = true, allValidNonExistedChecked = true;
+            bool allValidChecked = true, allInvalidUnchecked = true;
             bool isChecked;
             bool isExisted;
             imax = lsvCategories.Items.Count;
@@ -521,17 +521,17 @@ namespace MovieInfoDownloader
                 isExisted = ct.Index >= 0;
                 if (isExisted)
                 {
-                    if (allOfExistedChecked && !isChecked && ct.Valid)
-                        allOfExistedChecked = false;
-                    if (allValidNonExistedChecked && isChecked && !ct.Valid)
-                        allValidNonExistedChecked = false;
+                    if (allValidChecked && !isChecked && ct.Valid)
+                        allValidChecked = false;
+                    if (allInvalidUnchecked && isChecked && !ct.Valid)
+                        allInvalidUnchecked = false;
                 }
             }
             DialogResult dr = System.Windows.Forms.DialogResult.Yes;
 
             if (deletedNodesIndices.Count == 0)
             {
-                if (!allValidNonExistedChecked)
+                if (!allInvalidUnchecked)
                 {
                     dr = MessageBox.Show(this, "It is recommended to delete unrecognized categories. If you want to return and delete them choose No, or if you want to continue as it is now, choose Yes.",
                         "Continue Without Removing Invalid Categories",
@@ -540,17 +540,17 @@ namespace MovieInfoDownloader
             }
             else
             {
-                if (allOfExistedChecked)
+                if (allValidChecked)
                 {
                     dr = MessageBox.Show(this, "Are you sure you want to delete selected categories permanently?",
                         "Delete Selected Categories", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 }
-                else if (!allValidNonExistedChecked)
+                else if (!allInvalidUnchecked)
                 {
                     dr = MessageBox.Show(this, "Are you sure you want to delete selected categories permanently? " + Environment.NewLine + Environment.NewLine + "Tip: Not all unrecognized categories are selected to delete.",
                         "Delete Selected Categories", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
                 }
-                else if (allValidNonExistedChecked)
+                else if (allInvalidUnchecked)
                 {
                     dr = MessageBox.Show(this, "Are you sure you want to delete selected categories permanently?",
                         "Delete Selected Categories", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
