@@ -322,8 +322,8 @@ namespace BradaVik.IMDB
                         if (tr.Attributes.Contains("class") && tr.Attributes["class"].Value.Contains("findResult"))
                         {
                             t = (tr.Elements("td")).FirstOrDefault(x => x.Attributes.Contains("class") && x.Attributes["class"].Value == "primary_photo");
-                            t = (t.Descendants("img")).FirstOrDefault();
-                            thumbURL = t.Attributes["src"].Value.Trim();
+                            t = (t == null ? null : (t.Descendants("img")).FirstOrDefault());
+                            thumbURL = (t == null ? "" : t.Attributes["src"].Value.Trim());
                             t = (tr.Elements("td")).FirstOrDefault(x => x.Attributes.Contains("class") && x.Attributes["class"].Value == "result_text");
                             title = TrimAnyWhere(t.InnerText);
                             t = (t.Descendants("a")).FirstOrDefault();
@@ -587,7 +587,7 @@ namespace BradaVik.IMDB
                     if (strSs.Length < 2)
                     {
                         iP = ExtractYear(strPValue);
-                        strPValue = iP.ToString(CultureInfo.InvariantCulture);
+                        strPValue = (iP == -1 ? "?" : iP.ToString(CultureInfo.InvariantCulture));
                     }
                     else
                     {
@@ -994,7 +994,10 @@ namespace BradaVik.IMDB
                     if (list.Count >= 1)
                     {
                         rootNode = list[0];
-                        rootNode.RemoveAll(); // replace with new
+                        if (tmpNode != null) // the infobar's date stays when the details panel has no Release Date block
+                        {
+                            rootNode.RemoveAll(); // replace with new
+                        }
                     }
                     else
                     {
@@ -1251,6 +1254,7 @@ namespace BradaVik.IMDB
                     }
                     foreach (HtmlNode tr in tmpNode.Elements("tr"))
                     {
+                        strDesc = "";
                         tmpNodeP = tr.Elements("td").ElementAtOrDefault(0);
                         if (tmpNodeP != null)
                         {
@@ -1348,6 +1352,7 @@ namespace BradaVik.IMDB
                     }
                     foreach (HtmlNode tr in tmpNode.Elements("tr"))
                     {
+                        strDesc = "";
                         tmpNodeP = tr.Elements("td").ElementAtOrDefault(0);
                         if (tmpNodeP != null)
                         {
@@ -1445,6 +1450,7 @@ namespace BradaVik.IMDB
                     }
                     foreach (HtmlNode tr in tmpNode.Elements("tr"))
                     {
+                        strDesc = "";
                         tmpNodeP = tr.Elements("td").ElementAtOrDefault(0);
                         if (tmpNodeP != null)
                         {
@@ -1542,6 +1548,7 @@ namespace BradaVik.IMDB
                     }
                     foreach (HtmlNode tr in tmpNode.Elements("tr"))
                     {
+                        strDesc = "";
                         tmpNodeP = tr.Elements("td").ElementAtOrDefault(0);
                         if (tmpNodeP != null)
                         {
@@ -2164,7 +2171,7 @@ namespace BradaVik.IMDB
                     {
                         elmtNode = xml.CreateElement(TAG_IMDB_COMPANY);
                         tmpNodeP = li.Element("a");
-                        elmtNode.AppendChild(xml.CreateTextNode(TrimAnyWhere(tmpNodeP.InnerText)));
+                        elmtNode.AppendChild(xml.CreateTextNode(TrimAnyWhere((tmpNodeP == null ? li : tmpNodeP).InnerText)));
                         strPValue = "";
                         if (tmpNodeP != null && tmpNodeP.NextSibling.NodeType == HtmlNodeType.Text)
                         {

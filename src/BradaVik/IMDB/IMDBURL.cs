@@ -57,6 +57,8 @@ namespace BradaVik.IMDB {
 				hashIndex = url.IndexOf('/');
 				if(hashIndex >= 0) {
 					valid = url.IndexOfAny(testChars, 0, hashIndex) == -1;
+				} else if(protocol.Length > 0) {
+					hashIndex = url.Length;
 				}
 			}
 			if(valid && hashIndex >= 1) {
