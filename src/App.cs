@@ -616,7 +616,7 @@ namespace MovieInfoDownloader
             }
             numSubNodes = childMap.Count;
 
-            text = text.Replace("\"", "\\\"").TrimEnd();
+            text = text.Replace("\\", "\\\\").Replace("\"", "\\\"").TrimEnd();
 
             if ((numSubNodes == 0) && (numAttrNodes == 0))
             {
@@ -653,7 +653,7 @@ namespace MovieInfoDownloader
             }
             for (j = 0; j < numAttrNodes; j++)
             {
-                part = ("\"" + xmlNode.Attributes[j].Name.Replace("\"", "\\\"") + "\": \"" + FullTrim(xmlNode.Attributes[j].Value.Replace("\"", "\\\"")) + "\"," + Environment.NewLine);
+                part = ("\"" + xmlNode.Attributes[j].Name.Replace("\"", "\\\"") + "\": \"" + FullTrim(xmlNode.Attributes[j].Value.Replace("\\", "\\\\").Replace("\"", "\\\"")) + "\"," + Environment.NewLine);
                 retVal.Insert(i, part);
                 i += part.Length;
             }
@@ -814,11 +814,11 @@ namespace MovieInfoDownloader
                 n = childMap.Count;
                 for (i = 0; i < n; i++)
                 {
-                    m = infoXML.DocumentElement.ChildNodes[i].ChildNodes.Count;
+                    m = infoXML.DocumentElement.ChildNodes[childMap[i]].ChildNodes.Count;
                     grandChildMap = new List<Int32>();
                     for (k = 0; k < m; k++)
                     {
-                        if (infoXML.DocumentElement.ChildNodes[i].ChildNodes[k].NodeType == XmlNodeType.Element)
+                        if (infoXML.DocumentElement.ChildNodes[childMap[i]].ChildNodes[k].NodeType == XmlNodeType.Element)
                         {
                             grandChildMap.Add(k);
                         }
@@ -875,6 +875,14 @@ namespace MovieInfoDownloader
                     {
                         SaveInfoAsTXT(filePath);
                     }
+                    else
+                    {
+                        error = "File format \"" + fileFormat + "\" is not supported.";
+                    }
+                }
+                else
+                {
+                    error = "File path \"" + filePath + "\" is invalid.";
                 }
             }
             catch (Exception ex)

@@ -111,6 +111,7 @@ namespace MovieInfoDownloader
             catch
             {
                 result = false;
+                MessageBox.Show(this, "Could not copy to the clipboard.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return result;
         }
